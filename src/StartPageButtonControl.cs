@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public class StartPageButtonControl : MonoBehaviour {
+	public GameObject confirmPanel;
 	// Use this for initialization
 	void Start () {
 	
@@ -21,6 +22,6 @@ public class StartPageButtonControl : MonoBehaviour {
 		}
 	}
 	public void showConfirmPanel (){
-
+		confirmPanel.SetActive(true);
 	}
 }

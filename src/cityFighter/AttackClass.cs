@@ -78,7 +78,7 @@ namespace cityFighter
         }
 
         /// <summary>
-        /// UnitDamageBonus must be non-null on both objects, or add throws.
+        /// UnitDamageBonus must be non-null on both objects, or add and remove throw.
         /// </summary>
         public void add(CharacterAttribute modifyAttri)
         {
@@ -101,6 +101,7 @@ namespace cityFighter
             AntiCritRatePoint -= modifyAttri.AntiCritRatePoint;
             AntiCritDamagePoint -= modifyAttri.AntiCritDamagePoint;
             AntiHitRatePoint -= modifyAttri.AntiHitRatePoint;
+            UnitDamageBonus.remove(modifyAttri.UnitDamageBonus);
         }
 
 
