@@ -36,7 +36,7 @@ public static class Prefabs
         GameObject shield = Make("Shield");
         SkillEffectShield shieldEffect = shield.AddComponent<SkillEffectShield>();
         shieldEffect.AutoRemove = true;
-        shieldEffect.remainTime = 2;
+        shieldEffect.remainTime = 3;
         GameObject claw = Make("Claw");
         claw.AddComponent<SkillEffect>().dmgAttri = Damage(5, 9, 10, 50, 75);
         GameObject rage = Make("Rage");
@@ -82,8 +82,8 @@ public static class Prefabs
         playerSkills = new GameObject[] { gunObj, dodgeObj };
 
         // Enemies and the map node
-        GameObject slime = Enemy("Slime", Attribute(16, 16, 0, Damage(0, 0, 0, 0, 0)), 20, 10, hudText, clawAttack);
-        GameObject bat = Enemy("Bat", Attribute(12, 12, 20, Damage(0, 0, 0, 0, 0)), 20, 12, hudText, clawAttack);
+        GameObject slime = Enemy("Slime", Attribute(16, 16, 0, Damage(0, 0, 0, 0, 0)), 20, 11, hudText, clawAttack);
+        GameObject bat = Enemy("Bat", Attribute(12, 12, 20, Damage(0, 0, 0, 0, 0)), 20, 13, hudText, clawAttack);
         ogre = Enemy("Ogre", Attribute(30, 30, 0, Damage(2, 2, 0, 0, 0)), 50, 30, hudText, clawAttack, rageBuff);
         fieldNode = Make("Field Node");
         MapNode node = fieldNode.AddComponent<MapNode>();

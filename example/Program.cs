@@ -6,7 +6,9 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        Host.Start(args.Length > 0 ? args[0] : ".");
+        string saveDir = args.Length > 0 ? args[0] : ".";
+        System.IO.Directory.CreateDirectory(saveDir);
+        Host.Start(saveDir);
         for (string line; (line = Console.ReadLine()) != null; )
         {
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);

@@ -87,7 +87,7 @@ public static class Scenes
         music.AddComponent<AudioSource>();
         GameObject[] items = { Prefabs.toughSkin, Prefabs.firstAid, Prefabs.extendedMagazine };
         Host.Make("Level Up").AddComponent<LevelUPinCombat>().upgradeTable = new LevelUPinCombat.upgradeTableClass[] {
-            Row(0), Row(0), Row(40, items), Row(80, Prefabs.toughSkin, Prefabs.firstAid), Row(160, items), Row(300, items) };
+            Row(0), Row(0), Row(40, items), Row(100, Prefabs.toughSkin, Prefabs.firstAid), Row(160, items), Row(300, items) };
         GameObject playerObj = Host.Make("Player");
         Unit_Player_OldMan player = playerObj.AddComponent<Unit_Player_OldMan>();
 
