@@ -66,7 +66,8 @@ public class BattleTests : Play
         WaitUntil(() => Player.attri.hp < 100, 10);
         float hp = Player.attri.hp, enemyHp = Enemy.attri.hp;
         UnitEnemy enemy = Enemy;
-        while (enemy.attri.hp == enemyHp) Shoot();
+        for (int shots = 0; shots < 10 && enemy.attri.hp == enemyHp; shots++) Shoot();
+        Assert.True(Player.attri.hp > hp);
         Assert.Equal(Math.Min(100, hp + (enemyHp - enemy.attri.hp) / 2), Player.attri.hp, 3);
     }
 
