@@ -33,14 +33,14 @@ namespace UnityEngine
             {
                 any = false;
                 foreach (MonoBehaviour mb in Live())
-                    if (!mb.started && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed)
+                    if (!mb.started && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy)
                     {
                         mb.started = any = true;
                         Send(mb, "Start");
                     }
             }
             foreach (MonoBehaviour mb in Live())
-                if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Send(mb, "Update");
+                if (mb.started && mb.enabled && mb.gameObject.activeInHierarchy) Send(mb, "Update");
             foreach (Call call in invokes.FindAll(c => c.due <= scaledTime))
             {
                 invokes.Remove(call);
@@ -89,7 +89,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the method of that name that the most derived class declares, if any.</summary>
-        internal static bool Send(Component target, string method)
+        internal static void Send(Component target, string method)
         {
             Type type = target.GetType();
             if (!methods.TryGetValue((type, method), out MethodInfo found))
@@ -98,10 +98,9 @@ namespace UnityEngine
                     found = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 methods[(type, method)] = found;
             }
-            if (found == null) return false;
+            if (found == null) return;
             try { found.Invoke(target, null); }
             catch (TargetInvocationException e) { Console.WriteLine(e.InnerException); }
-            return true;
         }
 
         static List<MonoBehaviour> Live()
