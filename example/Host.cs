@@ -2,6 +2,7 @@
 // takes a player's commands: click NAME, wait SECONDS, show NAME.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -87,6 +88,12 @@ public static class Host
         if (bar != null) seen.Add("bar " + bar.value.ToString("0.00"));
         UISprite sprite = t.GetComponent<UISprite>();
         if (sprite != null) seen.Add(sprite.enabled ? "sprite " + sprite.spriteName + " fill " + sprite.fillAmount.ToString("0.00") : "sprite hidden");
+        UIWidget widget = t.GetComponent<UIWidget>();
+        if (widget != null) seen.Add("size " + widget.width + "x" + widget.height);
+        UIGrid grid = t.GetComponent<UIGrid>();
+        if (grid != null) seen.Add("cells " + grid.cellWidth + "x" + grid.cellHeight);
+        Animator animator = t.GetComponent<Animator>();
+        if (animator != null) seen.Add(string.Join(" ", new[] { "animator" }.Concat(animator.BoolsOn())));
         UIButton button = t.GetComponent<UIButton>();
         if (button != null) seen.Add(button.enabled && button.isEnabled ? "button on" : "button off");
         AudioSource audio = t.GetComponent<AudioSource>();

@@ -1,5 +1,6 @@
 // Stand-ins for the NGUI toolkit's widgets: they hold what the scripts set and what a player
-// would see (text, bar values, sprites, button states). Nothing is drawn.
+// would see (text, sizes, bar values and fills as fractions from 0 to 1, sprites, button states).
+// Nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -13,7 +14,8 @@ public class UIWidget : MonoBehaviour
 public class UISprite : UIWidget
 {
     public string spriteName;
-    public float fillAmount = 1;
+    [SerializeField] float fill = 1;
+    public float fillAmount { get { return fill; } set { fill = Mathf.Clamp(value, 0, 1); } }
 }
 
 public class UILabel : UIWidget
@@ -39,7 +41,8 @@ public class UIGrid : MonoBehaviour
 
 public class UIProgressBar : MonoBehaviour
 {
-    public float value;
+    [SerializeField] float fraction;
+    public float value { get { return fraction; } set { fraction = Mathf.Clamp(value, 0, 1); } }
 }
 
 /// <summary>Plays its tweens; they take no time here, so Play runs the onFinished handlers at once.</summary>

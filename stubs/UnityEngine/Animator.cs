@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Animator: it records its parameters and, for a trigger, sends
+// Stand-in for the Unity engine's Animator: it records its bools and, for a trigger, sends
 // the animation events that the host gave it to the scripts on its GameObject as scaled time passes.
 using System.Collections.Generic;
 using System.Linq;
@@ -17,19 +17,19 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public AnimationEvent[] events = new AnimationEvent[0];
-        readonly Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         List<Engine.Call> playing = new List<Engine.Call>();
 
         public void SetTrigger(string name)
         {
-            parameters[name] = true;
             foreach (AnimationEvent e in events)
                 if (e.trigger == name) playing.Add(new Engine.Call { method = e.functionName, due = Engine.scaledTime + e.time });
             playing = playing.OrderBy(call => call.due).ToList();
         }
 
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out bool value) && value; }
+        public void SetBool(string name, bool value) { bools[name] = value; }
+        public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
+        public IEnumerable<string> BoolsOn() { return bools.Where(p => p.Value).Select(p => p.Key); }
 
         internal void SendDueEvents(float now)
         {

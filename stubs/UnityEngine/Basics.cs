@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: Application, Time, Random, Mathf, Debug, Vector3, Quaternion,
-// Color, HideInInspector, AudioSource and AudioClip, with the members that the scripts use.
+// Color, HideInInspector, SerializeField, AudioSource and AudioClip, with the members that the scripts use.
 using System;
 
 namespace UnityEngine
@@ -79,6 +79,7 @@ namespace UnityEngine
     }
 
     public class HideInInspector : Attribute { }
+    public class SerializeField : Attribute { }
 
     /// <summary>A blank, named placeholder for a sound.</summary>
     public class AudioClip : Object { }

@@ -74,13 +74,13 @@ namespace UnityEngine
             return copy;
         }
 
-        // The engine's serialization: public fields of primitive, string, enum and struct types,
+        // The engine's serialization: public and [SerializeField] fields of primitive, string, enum and struct types,
         // engine objects (pointed at the copy inside the copied hierarchy), [Serializable] classes
         // and one-dimensional arrays of these. Other collections keep the new object's own value.
         static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
-            foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-                if (!f.IsInitOnly && Serialized(f.FieldType))
+            foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && Serialized(f.FieldType))
                     f.SetValue(to, CopyValue(f.GetValue(from), map));
         }
 
