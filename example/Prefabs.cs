@@ -82,9 +82,9 @@ public static class Prefabs
         playerSkills = new GameObject[] { gunObj, dodgeObj };
 
         // Enemies and the map node
-        GameObject slime = Enemy("Slime", Attribute(16, 16, 0, Damage(0, 0, 0, 0, 0)), 20, 11, hudText, clawAttack);
-        GameObject bat = Enemy("Bat", Attribute(12, 12, 20, Damage(0, 0, 0, 0, 0)), 20, 13, hudText, clawAttack);
-        ogre = Enemy("Ogre", Attribute(30, 30, 0, Damage(2, 2, 0, 0, 0)), 50, 30, hudText, clawAttack, rageBuff);
+        GameObject slime = Enemy("Slime", Attribute(16, 16, 0, Damage(0, 0, 0, 0, 0)), 20, 11, clawAttack);
+        GameObject bat = Enemy("Bat", Attribute(12, 12, 20, Damage(0, 0, 0, 0, 0)), 20, 13, clawAttack);
+        ogre = Enemy("Ogre", Attribute(30, 30, 0, Damage(2, 2, 0, 0, 0)), 50, 30, clawAttack, rageBuff);
         fieldNode = Make("Field Node");
         MapNode node = fieldNode.AddComponent<MapNode>();
         node.TerrainPrefab = grassland;
@@ -138,7 +138,7 @@ public static class Prefabs
     }
 
     /// <summary>Attack sends its events mid-swing; death removes the enemy.</summary>
-    static GameObject Enemy(string name, CharacterAttribute attri, int exp, int gold, GameObject hudText, params GameObject[] skills)
+    static GameObject Enemy(string name, CharacterAttribute attri, int exp, int gold, params GameObject[] skills)
     {
         GameObject obj = Make(name);
         UnitEnemy enemy = obj.AddComponent<UnitEnemy>();

@@ -74,9 +74,10 @@ namespace UnityEngine
             return copy;
         }
 
-        // The engine's serialization: public and [SerializeField] fields of primitive, string, enum and struct types,
-        // engine objects (pointed at the copy inside the copied hierarchy), [Serializable] classes
-        // and one-dimensional arrays of these. Other collections keep the new object's own value.
+        // The engine's serialization: public and [SerializeField] fields of primitive, string, enum
+        // and struct types, engine objects (pointed at the copy inside the copied hierarchy),
+        // [Serializable] classes and one-dimensional arrays of these. Other collections keep the
+        // new object's own value.
         static void CopyFields(object from, object to, Dictionary<Object, Object> map)
         {
             foreach (FieldInfo f in from.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
