@@ -87,7 +87,6 @@ public static class Prefabs
         ogre = Enemy("Ogre", Attribute(30, 30, 0, Damage(2, 2, 0, 0, 0)), 50, 30, clawAttack, rageBuff);
         fieldNode = Make("Field Node");
         MapNode node = fieldNode.AddComponent<MapNode>();
-        node.TerrainPrefab = grassland;
         node.TerrainPrefabList = new GameObject[] { grassland, ruins };
         node.EnemyType = new GameObject[] { slime, bat };
         node.EnemyQty = 2;

@@ -119,7 +119,7 @@ public class CharacterData : MonoBehaviour {
             file.Close();
 
             stageProgress = data.stageProgress;
-            // Replaces the owned list; a name with no matching prefab becomes a null entry.
+            // Replaces the owned list; a name with no matching prefab is dropped.
             talentStringListToTalentArray(data.unlockTalentList);
         }
         loot.instance.load();
@@ -141,7 +141,8 @@ public class CharacterData : MonoBehaviour {
     private void talentStringListToTalentArray(string[] list) {
         OwnedTalentList.Clear();
         for (int i = 0; i < list.Length; i++) {
-            OwnedTalentList.Add(talentStringToTalentGameObject(list[i]));
+            GameObject talentObj = talentStringToTalentGameObject(list[i]);
+            if (talentObj != null) OwnedTalentList.Add(talentObj);
         }
     }
 

@@ -13,9 +13,8 @@ public class LevelUPinCombat : MonoBehaviour {
     public int Level = 1;
     public bool isLevelUP { 
         get{
-            // Level + 1 indexes the next level's row, so upgradeTable must hold at least Level + 2
-            // rows.
-            if(loot.instance.exp >= upgradeTable[Level+1].requiredExp){
+            // Level + 1 indexes the next level's row; on the table's last row there is none.
+            if(Level + 1 < upgradeTable.Length && loot.instance.exp >= upgradeTable[Level+1].requiredExp){
                 return true; 
             }
             return false;
@@ -51,7 +50,7 @@ public class LevelUPinCombat : MonoBehaviour {
     }
 
     public void levelUpcheck(){
-        if(loot.instance.exp >= upgradeTable[Level+1].requiredExp){
+        if(Level + 1 < upgradeTable.Length && loot.instance.exp >= upgradeTable[Level+1].requiredExp){
             loadUpgradePanel();
         }
     }
@@ -96,10 +95,12 @@ public class LevelUPinCombat : MonoBehaviour {
 
     public void updateEXPBar(){
         UIProgressBar eXPBar = EXPBar.transform.GetComponent<UIProgressBar>();
-        // Example: 150 exp against a requirement of 300 gives a bar value of 0.5.
-        eXPBar.value = (float)loot.instance.exp/(float)upgradeTable[Level + 1].requiredExp;
+        // Example: 150 exp against a requirement of 300 gives a bar value of 0.5. On the last row
+        // the bar measures against that row.
+        int row = Mathf.Clamp(Level + 1, 0, upgradeTable.Length - 1);
+        eXPBar.value = (float)loot.instance.exp/(float)upgradeTable[row].requiredExp;
         UILabel label = EXPBar.transform.FindChild ("Label").GetComponent<UILabel>();
-        label.text = "EXP : "+ loot.instance.exp.ToString("N0") +" / " +upgradeTable[Level  + 1].requiredExp.ToString("N0") ;
+        label.text = "EXP : "+ loot.instance.exp.ToString("N0") +" / " +upgradeTable[row].requiredExp.ToString("N0") ;
 
     }
 

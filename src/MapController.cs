@@ -70,7 +70,7 @@ public class MapController : MonoBehaviour {
                 z = (int)  Random.Range(1,MapHeight/GridSize)* GridSize + GridSize/2;
                 coordinate = new Vector3(x,0,z) + MapStartCoordinate;
             }while(isNearOtherNodes(coordinate , GridSize));
-            GameObject thisMapNode = Instantiate(MapNodePrefab, coordinate , new Quaternion(0,0,0,0)) as GameObject;
+            GameObject thisMapNode = Instantiate(MapNodePrefab, coordinate , Quaternion.identity) as GameObject;
             thisMapNode.name = "MapNode["+i+"]";
             MapNodes.Add(thisMapNode);
         }   

@@ -29,11 +29,11 @@ public class MapNode : MonoBehaviour {
     }
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
         //change Terrain
         int TerrainSeed = Random.Range(0,TerrainPrefabList.Length);
         Debug.Log (gameObject + " Map Node Seed is" + TerrainSeed);
-        // Once Start runs, a TerrainPrefab set in the inspector is replaced by a random pick from
+        // Once Awake runs, a TerrainPrefab set in the inspector is replaced by a random pick from
         // TerrainPrefabList.
         TerrainPrefab = TerrainPrefabList[TerrainSeed];
 

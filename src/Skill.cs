@@ -63,7 +63,7 @@ public class Skill : MonoBehaviour {
         GameObject target = transform.parent.transform.GetComponent<Unit> ().target;
         if (target != null) {
             Vector3 targetPos = target.transform.position;
-            GameObject thisSkillEffect = Instantiate (skillEffectPrefab, targetPos, new Quaternion (0, 0, 0, 0)) as GameObject;
+            GameObject thisSkillEffect = Instantiate (skillEffectPrefab, targetPos, Quaternion.identity) as GameObject;
             thisSkillEffect.transform.GetComponent<SkillEffect> ().target = target;
             thisSkillEffect.transform.GetComponent<SkillEffect> ().dmgAttri.Source =  transform.parent.gameObject;
         }
@@ -82,7 +82,7 @@ public class Skill : MonoBehaviour {
     /// </summary>
     public void ApplyEffect(GameObject target){
         Vector3 targetPos = target.transform.position;
-        GameObject thisSkillEffect = Instantiate (skillEffectPrefab, targetPos, new Quaternion (0, 0, 0, 0)) as GameObject;
+        GameObject thisSkillEffect = Instantiate (skillEffectPrefab, targetPos, Quaternion.identity) as GameObject;
         thisSkillEffect.transform.GetComponent<SkillEffect> ().target = target;
         thisSkillEffect.transform.GetComponent<SkillEffect> ().dmgAttri.Source =  transform.parent.gameObject;
     }
@@ -95,11 +95,12 @@ public class Skill : MonoBehaviour {
         } else {
             target = transform.parent.gameObject;
         }
+        if (target == null) return;
 
         Vector3 targetPos = target.transform.position;
         Unit targetUnit = target.transform.GetComponent<Unit> ();
 
-        GameObject thisSkillEffect = Instantiate (skillEffectPrefab, targetPos, new Quaternion (0, 0, 0, 0)) as GameObject;
+        GameObject thisSkillEffect = Instantiate (skillEffectPrefab, targetPos, Quaternion.identity) as GameObject;
         Debug.Log(gameObject.ToString() + "instantiate");
         SkillEffect thisSkillEffectCondition = thisSkillEffect.transform.GetComponent<SkillEffect> ();
         // The effect is parented to the owner but registered in the target's list.

@@ -66,7 +66,7 @@ public class TalentButtonSelect : TalentButton {
 		
 		UIButton buttonBuyButtonComponent = buttonBuy.transform.GetComponent<UIButton>();
 		
-		buttonBuyButtonComponent.isEnabled = true;
+		buttonBuyButtonComponent.isEnabled = returnstruct.allowToBuy;
 		
 		UILabel buyButtonLabel = buttonBuy.transform.FindChild("Label").transform.GetComponent<UILabel>();
 		if(CharacterData.instance.isInOwnedTalentList(talentPrefab)){

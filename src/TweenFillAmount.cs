@@ -19,6 +19,7 @@ public class TweenFillAmount : MonoBehaviour {
 	void Update () {
 		if(isPlaying){
 			tweenTargetSprite.fillAmount = playTime / duration;
+			isPlaying = playTime > 0;
 			// Real time is used, so the drain still runs when timeScale is zero.
 			playTime -= Time.realtimeSinceStartup - lastFrameTime;
 			lastFrameTime = Time.realtimeSinceStartup;
@@ -27,6 +28,7 @@ public class TweenFillAmount : MonoBehaviour {
 	public void play(){
 		// Resetting the reference time keeps time before play from counting as elapsed.
 		lastFrameTime = Time.realtimeSinceStartup;
+		playTime = duration;
 		isPlaying = true;
 	}
 }

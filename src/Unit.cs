@@ -43,7 +43,7 @@ public class Unit : MonoBehaviour {
 	// Update is called once per frame
 	protected void Update () {
 		if (target != null) {
-			this.transform.forward = target.transform.position;
+			this.transform.forward = target.transform.position - this.transform.position;
 		}
 		// Walks forward until past leaveSceneLocation on x, then reports the move to the map and
 		// snaps back to defaultLocation.

@@ -7,13 +7,14 @@ public class UnitEnemy : Unit {
 	// Update is called once per frame
 	protected void Update () {
 		if (target != null) {
-			this.transform.forward = target.transform.position;
+			this.transform.forward = target.transform.position - this.transform.position;
 		}		
 	}	
 	public override void Dead(){
 		// Loot is granted and a new enemy spawned before this object is destroyed.
 		GainLoot ();
 		MapController.instance.SpawnEnemy ();
+		Destroy (hudText.gameObject);
 		Destroy(this.gameObject);
 	}
 	public void GainLoot(){

@@ -72,6 +72,7 @@ public class loot : MonoBehaviour {
             reader.Close();
 
             instance.gold = data.gold;
+            instance.exp = data.exp;
         }
     }
 

@@ -18,9 +18,12 @@ public class BattleTests : Play
             for (int j = 0; j < i; j++)
                 Assert.True(Vector3.Distance(Node(i).transform.position, Node(j).transform.position) >= 30);
         }
-        Assert.NotNull(GameObject.Find("Grassland(Clone)"));
+        Assert.NotNull(GameObject.Find(Node(0).TerrainPrefab.name + "(Clone)"));
         Assert.Equal("Field Theme", Music);
         Assert.Same(Player.gameObject, Enemy.target);
+        Player.transform.position = new Vector3(0, 0, 5);
+        Host.Wait(Host.FrameTime);
+        Assert.True(Player.transform.forward.z < 0 && Enemy.transform.forward.x < 0 && Enemy.transform.forward.z > 0);
         Assert.True(Active("Battle Buttons"));
         Assert.False(Active("Move Buttons"));
 
@@ -214,6 +217,8 @@ public class BattleTests : Play
         UISprite countdown = Host.Find("Countdown").GetComponent<UISprite>();
         Host.Wait(1);
         Assert.InRange(countdown.fillAmount, 0.5f, 0.95f);
+        Host.Wait(10);
+        Assert.False(countdown.GetComponent<TweenFillAmount>().isPlaying);
         Host.Click("Back");
         Assert.Equal(1, Time.timeScale);
         Assert.NotNull(GameObject.Find("Stage 0"));

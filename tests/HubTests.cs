@@ -34,6 +34,15 @@ public class HubTests : Play
         Assert.Equal("40", Text("Gold"));
         Assert.Equal("(Owned)", Text("Vitality", "Label"));
         Assert.False(Child("Stage 1", "lock"));
+
+        // Exp comes back too, and a saved name that matches no talent is dropped, so saving works.
+        Save(1, 40, "Vitality", "Retired Talent");
+        using (var writer = new BinaryWriter(File.OpenWrite(Path.Combine(dir, "save.dat")))) { writer.Write(40); writer.Write(30); }
+        Host.Click("Continue");
+        Assert.Equal(30, loot.instance.exp);
+        Host.Click("Stage 0");
+        Assert.Single(CharacterData.instance.OwnedTalentList);
+        Assert.True(MapController.instance != null);
     }
 
     [Fact]

@@ -85,6 +85,16 @@ public class RuleTests
         Assert.True(levels.isLevelUP);
         levels.Level = 2;
         Assert.False(levels.isLevelUP);
+
+        // On the last row there is no next level, and the bar measures against that row.
+        levels.Level = 3;
+        loot.instance.exp = 200;
+        Assert.False(levels.isLevelUP);
+        levels.EXPBar = new GameObject("EXPBAR");
+        levels.EXPBar.AddComponent<UIProgressBar>();
+        new GameObject("Label").AddComponent<UILabel>().transform.parent = levels.EXPBar.transform;
+        levels.updateEXPBar();
+        Assert.Equal("EXP : 200 / 120", levels.EXPBar.transform.FindChild("Label").GetComponent<UILabel>().text);
     }
 
     static GameObject Talent(params GameObject[] preTalents)
