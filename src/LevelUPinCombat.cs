@@ -50,7 +50,7 @@ public class LevelUPinCombat : MonoBehaviour {
     }
 
     public void levelUpcheck(){
-        if(Level + 1 < upgradeTable.Length && loot.instance.exp >= upgradeTable[Level+1].requiredExp){
+        if(isLevelUP){
             loadUpgradePanel();
         }
     }

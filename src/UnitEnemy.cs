@@ -14,8 +14,7 @@ public class UnitEnemy : Unit {
 		// Loot is granted and a new enemy spawned before this object is destroyed.
 		GainLoot ();
 		MapController.instance.SpawnEnemy ();
-		Destroy (hudText.gameObject);
-		Destroy(this.gameObject);
+		base.Dead();
 	}
 	public void GainLoot(){
 		loot.instance.exp += exp;
