@@ -104,18 +104,18 @@ public class Unit : MonoBehaviour {
 		if(attri.hp > 0){
 			// On-damage skills may change the damage before the rolls.
 			damage = CheckActivateOnDamageSkillList(damage);
-			int RNJ = Random.Range(0, 100);
-			int RNJCrit = Random.Range(0, 100);
+			int randomIndex = Random.Range(0, 100);
+			int critRandomIndex = Random.Range(0, 100);
 			//hit check
-			if(RNJ <= (damage.HitRatePoint - attri.AntiHitRatePoint)){
+			if(randomIndex <= (damage.HitRatePoint - attri.AntiHitRatePoint)){
 
 				float totalDmg = damage.Damage;
-				Debug.Log(damage.Source + " attack " + damage.Target + "hit (" + RNJ + "/" + damage.HitRatePoint + ")");
+				Debug.Log(damage.Source + " attack " + damage.Target + "hit (" + randomIndex + "/" + damage.HitRatePoint + ")");
 				if(IsPlayingSkillAnimation() == false){
 					animator.SetTrigger("getDamage");
 				}
 
-				if(RNJCrit <= (damage.CritRatePoint - attri.AntiCritRatePoint)){
+				if(critRandomIndex <= (damage.CritRatePoint - attri.AntiCritRatePoint)){
 				//damage calculate
 					totalDmg *= (1f + ((damage.CritMultiplePoint - attri.AntiCritDamagePoint) / 100f));
 
@@ -138,7 +138,7 @@ public class Unit : MonoBehaviour {
 				DeathCheck ();
 			}
 			else{
-				Debug.Log(damage.Source + " attack " + damage.Target + "miss (" + RNJ + "/" + damage.HitRatePoint + ")");
+				Debug.Log(damage.Source + " attack " + damage.Target + "miss (" + randomIndex + "/" + damage.HitRatePoint + ")");
 				result = new cityFighter.AttackResultClass(0, false, false);
 				if(hudText != null){
 					hudText.Add("miss", Color.red, 1f);
