@@ -183,26 +183,26 @@ public class MapController : MonoBehaviour {
     }
 
     /// <summary>
-    /// 1 shows the battle buttons, 2 the move buttons, 3 the upgrade buttons and 4 the game-over
-    /// buttons. Any other value changes nothing.
+    /// Battle shows the battle buttons, Map the move buttons, LevelUP the upgrade buttons and
+    /// GameOver the game-over buttons. Any other value, None too, changes nothing.
     /// </summary>
     public void SwitchUIGroup(int no){
-        if(no == 1){
+        if(no == cityFighter.UIButtonGroup.Battle){
             battleButtonGroup.SetActive(true);
             moveButtonGroup.SetActive(false);
             upgradButtonGroup.SetActive(false);
             gameOverButtonGroup.SetActive(false);
-        }else if(no == 2){
+        }else if(no == cityFighter.UIButtonGroup.Map){
             battleButtonGroup.SetActive(false);
             moveButtonGroup.SetActive(true);
             upgradButtonGroup.SetActive(false);
             gameOverButtonGroup.SetActive(false);
-        }else if(no == 3){
+        }else if(no == cityFighter.UIButtonGroup.LevelUP){
             battleButtonGroup.SetActive(false);
             moveButtonGroup.SetActive(false);
             upgradButtonGroup.SetActive(true);
             gameOverButtonGroup.SetActive(false);
-        }else if (no == 4){
+        }else if (no == cityFighter.UIButtonGroup.GameOver){
             battleButtonGroup.SetActive(false);
             moveButtonGroup.SetActive(false);
             upgradButtonGroup.SetActive(false);
