@@ -94,11 +94,11 @@ public class LevelUPinCombat : MonoBehaviour {
     }
 
     public void updateEXPBar(){
-        UIProgressBar eXPBar = EXPBar.transform.GetComponent<UIProgressBar>();
+        UIProgressBar expBar = EXPBar.transform.GetComponent<UIProgressBar>();
         // Example: 150 exp against a requirement of 300 gives a bar value of 0.5. On the last row
         // the bar measures against that row.
         int row = Mathf.Clamp(Level + 1, 0, upgradeTable.Length - 1);
-        eXPBar.value = (float)loot.instance.exp/(float)upgradeTable[row].requiredExp;
+        expBar.value = (float)loot.instance.exp/upgradeTable[row].requiredExp;
         UILabel label = EXPBar.transform.FindChild ("Label").GetComponent<UILabel>();
         label.text = "EXP : "+ loot.instance.exp.ToString("N0") +" / " +upgradeTable[row].requiredExp.ToString("N0") ;
 

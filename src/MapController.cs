@@ -134,8 +134,8 @@ public class MapController : MonoBehaviour {
         Debug.Log (PlayerLocation);
     }
     private void LoadMapNodeTerrain(int mapNo){
-        GameObject goTerrain = MapNodes [mapNo] as GameObject;
-        GameObject terrainPrefab = goTerrain.transform.GetComponent<MapNode> ().TerrainPrefab;     
+        GameObject mapNodeObj = MapNodes [mapNo] as GameObject;
+        GameObject terrainPrefab = mapNodeObj.transform.GetComponent<MapNode> ().TerrainPrefab;     
         currentTerrain = Instantiate (terrainPrefab,terrainLocation.position,terrainLocation.rotation) as GameObject;
         // MusicPlayer reads PlayerLocation rather than mapNo, so PlayerLocation must already point
         // at the new node.
@@ -143,8 +143,8 @@ public class MapController : MonoBehaviour {
     }
 
     public void SpawnEnemy(int mapNo){
-        GameObject goTerrain = MapNodes [mapNo] as GameObject;
-        MapNode thisMapNode =  goTerrain.transform.GetComponent<MapNode> ();
+        GameObject mapNodeObj = MapNodes [mapNo] as GameObject;
+        MapNode thisMapNode =  mapNodeObj.transform.GetComponent<MapNode> ();
         // One enemy per call, and EnemyQty counts down; a node with 2 enemies fights again when
         // SpawnEnemy is called once more.
         if(thisMapNode.EnemyQty > 0){

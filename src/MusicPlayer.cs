@@ -23,8 +23,8 @@ public class MusicPlayer : MonoBehaviour {
 	}
 
     public void PlayBGMByMapNode(){
-        GameObject goTerrain = MapController.instance.MapNodes [MapController.instance.PlayerLocation] as GameObject;
-        MapNode thisMapNode =  goTerrain.transform.GetComponent<MapNode> ();
+        GameObject mapNodeObj = MapController.instance.MapNodes [MapController.instance.PlayerLocation] as GameObject;
+        MapNode thisMapNode =  mapNodeObj.transform.GetComponent<MapNode> ();
         AudioSource audio = GetComponent<AudioSource> ();
         // The clip is swapped and restarted only when it differs, so moving between ordinary nodes
         // keeps the track playing.
