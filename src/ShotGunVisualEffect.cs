@@ -31,9 +31,7 @@ public class ShotGunVisualEffect : MonoBehaviour {
 
 	public void ShotVisualEffect(){
 		if (shotVisualEffectPrefab != null && shotLocatioin != null) {
-			// Copies the location's rotation at the moment of firing into a new value.
-			Quaternion thisRotation = new Quaternion(shotLocatioin.rotation.x,shotLocatioin.rotation.y,shotLocatioin.rotation.z,shotLocatioin.rotation.w);
-			Instantiate (shotVisualEffectPrefab, shotLocatioin.position, thisRotation);
+			Instantiate (shotVisualEffectPrefab, shotLocatioin.position, shotLocatioin.rotation);
 		}
 	}
 

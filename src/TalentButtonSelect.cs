@@ -61,12 +61,7 @@ public class TalentButtonSelect : TalentButton {
 		UILabel notifyLabel = GameObject.Find("NotifyLabel").transform.GetComponent<UILabel>();
 		notifyLabel.text = returnstruct.notifyInformation;
 		
-		//set buy button function
-		TalentButtonBuy talentButtonBuyComponent = buttonBuy.transform.GetComponent<TalentButtonBuy>();
-		
-		UIButton buttonBuyButtonComponent = buttonBuy.transform.GetComponent<UIButton>();
-		
-		buttonBuyButtonComponent.isEnabled = returnstruct.allowToBuy;
+		buttonBuyButton.isEnabled = returnstruct.allowToBuy;
 		
 		UILabel buyButtonLabel = buttonBuy.transform.FindChild("Label").transform.GetComponent<UILabel>();
 		if(CharacterData.instance.isInOwnedTalentList(talentPrefab)){
