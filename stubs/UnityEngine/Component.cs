@@ -33,7 +33,7 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Vector3 look = new Vector3(0, 0, 1);
         public Vector3 position;
-        public Quaternion rotation = new Quaternion(0, 0, 0, 1);
+        public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Transform parent
